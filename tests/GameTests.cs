@@ -169,7 +169,7 @@ public class GameTests
     [Fact]
     public void Fire1OutsideEveryKnockSpotDoesNotKnock()
     {
-        Play(MoveTo("KnockSpot"), "wait 0.02", MoveTo("Ghost", 5f), "button Fire1", "wait 0.02");
+        Play(MoveTo("KnockSpot"), "wait 0.02", "move 5 14", "button Fire1", "wait 0.02");
         Assert.DoesNotContain("sound Knock", output.ToString());
         Assert.False(Get<Scared>("Kid9").isScared);
         Assert.Equal(0.5f, Meter);
