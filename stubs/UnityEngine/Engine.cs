@@ -61,8 +61,9 @@ namespace UnityEngine
             }
             foreach (var waiting in routines.ToList())
             {
-                if (waiting.resumeAt <= time && routines.Remove(waiting))
+                if (waiting.resumeAt <= time)
                 {
+                    routines.Remove(waiting);
                     Resume(waiting.routine);
                 }
             }
@@ -139,11 +140,11 @@ namespace UnityEngine
         // Every MonoBehaviour on both objects hears of it, enabled or not.
         static void Send(Collider2D a, Collider2D b, string message, object toA, object toB)
         {
-            foreach (MonoBehaviour behaviour in a.gameObject.components.OfType<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour behaviour in a.gameObject.components.OfType<MonoBehaviour>())
             {
                 Call(behaviour, message, toA);
             }
-            foreach (MonoBehaviour behaviour in b.gameObject.components.OfType<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour behaviour in b.gameObject.components.OfType<MonoBehaviour>())
             {
                 Call(behaviour, message, toB);
             }
