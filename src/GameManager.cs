@@ -27,13 +27,13 @@ public class GameManager : MonoBehaviour
     void Update()
     {
         meterBar();
-        // Both checks run every frame, not once.
-        if (fillAmount <= 0f)
+        // Each end acts once: its screen stays on until the scene reloads.
+        if (fillAmount <= 0f && !loseScreen.activeSelf)
         {
             GameOver();
         }
 
-        if (fillAmount >= 1f)
+        if (fillAmount >= 1f && !winScreen.activeSelf)
         {
             Win();
         }

@@ -76,9 +76,9 @@ public class GameTests
     {
         GameObject manager = Find("GameManager");
         manager.GetComponent<GameManager>().fillAmount = fill;
-        Play("wait 0.02");
+        Play("wait 0.1");
         Assert.True(Find(screen).activeSelf);
-        Assert.Equal(loseSound, output.ToString().Contains("sound Lose"));
+        Assert.Equal(loseSound ? 1 : 0, output.ToString().Split('\n').Count(line => line.Trim() == "sound Lose"));
         Play("wait 2.1");
         Assert.NotSame(manager, Find("GameManager"));
         Assert.False(Find(screen).activeSelf);
