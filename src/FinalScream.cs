@@ -45,6 +45,14 @@ public class FinalScream : MonoBehaviour
             }
         }
     }
+
+    void OnTriggerExit2D(Collider2D other)
+    {
+        if(other.gameObject.tag == "Enemy")
+        {
+            canScream = false;
+        }
+    }
     void ScareKid()
     {
         //play sound

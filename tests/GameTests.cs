@@ -234,6 +234,8 @@ public class GameTests
         Assert.Equal(0.6f, Meter, 0.001f);
         Play("wait 2.1", "button Fire2");
         Assert.Equal(0.8f, Meter, 0.001f);
+        Play("wait 2.2", "move 5 14", "wait 0.02", "button Fire2");
+        Assert.Equal(0.8f, Meter, 0.001f);
     }
 
     [Fact]
