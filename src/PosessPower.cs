@@ -34,8 +34,8 @@ public class PosessPower : MonoBehaviour
             DollRadius.SetActive(true);
             outline.SetActive(false);
             audioSource.PlayOneShot(poof);
-            // Each touch starts a separate timer and none is stopped, so the first timer to finish
-            // restores the ghost.
+            // Each touch restarts the timer, so the ghost is restored DollTime after the last touch.
+            StopCoroutine("BackToGhost");
             StartCoroutine("BackToGhost");
         }
         else if (collision.CompareTag("Bear"))
@@ -45,6 +45,7 @@ public class PosessPower : MonoBehaviour
             DollRadius.SetActive(true);
             outline.SetActive(false);
             audioSource.PlayOneShot(poof);
+            StopCoroutine("BackToGhost");
             StartCoroutine("BackToGhost");
         }
     }

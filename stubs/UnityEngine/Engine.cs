@@ -19,7 +19,7 @@ namespace UnityEngine
         public static bool quit;
         internal static string pending;
         static float time;
-        static readonly List<(IEnumerator routine, float resumeAt)> routines = new List<(IEnumerator, float)>();
+        internal static readonly List<((IEnumerator routine, MonoBehaviour owner, string name) started, float resumeAt)> routines = new List<((IEnumerator, MonoBehaviour, string), float)>();
         static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace UnityEngine
                 if (waiting.resumeAt <= time)
                 {
                     routines.Remove(waiting);
-                    Resume(waiting.routine);
+                    Resume(waiting.started);
                 }
             }
             Input.keys.Clear();
@@ -75,11 +75,11 @@ namespace UnityEngine
             }
         }
 
-        internal static void Resume(IEnumerator routine)
+        internal static void Resume((IEnumerator routine, MonoBehaviour owner, string name) started)
         {
-            if (routine.MoveNext())
+            if (started.routine.MoveNext())
             {
-                routines.Add((routine, time + ((routine.Current as WaitForSeconds)?.seconds ?? 0f)));
+                routines.Add((started, time + ((started.routine.Current as WaitForSeconds)?.seconds ?? 0f)));
             }
         }
 

@@ -81,7 +81,15 @@ namespace UnityEngine
         /// </summary>
         public void StartCoroutine(string methodName)
         {
-            Engine.Resume((System.Collections.IEnumerator)Engine.Call(this, methodName, null));
+            Engine.Resume(((System.Collections.IEnumerator)Engine.Call(this, methodName, null), this, methodName));
+        }
+
+        /// <summary>
+        /// Stops every coroutine of that name that this behaviour started.
+        /// </summary>
+        public void StopCoroutine(string methodName)
+        {
+            Engine.routines.RemoveAll(waiting => waiting.started.owner == this && waiting.started.name == methodName);
         }
     }
 
