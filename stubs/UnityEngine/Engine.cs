@@ -19,7 +19,7 @@ namespace UnityEngine
         public static bool quit;
         internal static string pending;
         static float time;
-        internal static readonly List<((IEnumerator routine, MonoBehaviour owner, string name) started, float resumeAt)> routines = new List<((IEnumerator, MonoBehaviour, string), float)>();
+        internal static readonly List<(IEnumerator routine, MonoBehaviour owner, string name, float resumeAt)> routines = new List<(IEnumerator, MonoBehaviour, string, float)>();
         static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace UnityEngine
                 if (waiting.resumeAt <= time)
                 {
                     routines.Remove(waiting);
-                    Resume(waiting.started);
+                    Resume(waiting.routine, waiting.owner, waiting.name);
                 }
             }
             Input.keys.Clear();
@@ -75,11 +75,11 @@ namespace UnityEngine
             }
         }
 
-        internal static void Resume((IEnumerator routine, MonoBehaviour owner, string name) started)
+        internal static void Resume(IEnumerator routine, MonoBehaviour owner, string name)
         {
-            if (started.routine.MoveNext())
+            if (routine.MoveNext())
             {
-                routines.Add((started, time + ((started.routine.Current as WaitForSeconds)?.seconds ?? 0f)));
+                routines.Add((routine, owner, name, time + ((routine.Current as WaitForSeconds)?.seconds ?? 0f)));
             }
         }
 

@@ -81,7 +81,7 @@ namespace UnityEngine
         /// </summary>
         public void StartCoroutine(string methodName)
         {
-            Engine.Resume(((System.Collections.IEnumerator)Engine.Call(this, methodName, null), this, methodName));
+            Engine.Resume((System.Collections.IEnumerator)Engine.Call(this, methodName, null), this, methodName);
         }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace UnityEngine
         /// </summary>
         public void StopCoroutine(string methodName)
         {
-            Engine.routines.RemoveAll(waiting => waiting.started.owner == this && waiting.started.name == methodName);
+            Engine.routines.RemoveAll(waiting => waiting.owner == this && waiting.name == methodName);
         }
     }
 
